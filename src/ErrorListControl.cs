@@ -6,8 +6,6 @@ namespace Ellalin.Metrology.ErrorHandling
     using System.Linq;
     using System.Windows.Forms;
 
-    using Ellalin.Metrology.Interfaces;
-
     public partial class ErrorListControl : UserControl
     {
         #region Member Fields

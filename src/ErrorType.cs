@@ -3,8 +3,6 @@ namespace Ellalin.Metrology.ErrorHandling
     using System;
     using System.Text;
 
-    using Ellalin.Metrology.Interfaces;
-
     #region Class Error
 
     /// <summary>
