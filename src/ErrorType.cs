@@ -24,7 +24,7 @@ namespace Ellalin.Metrology.ErrorHandling
 
         private readonly string name;
 
-        private string message;
+        private string message = string.Empty;
 
         private object errorSource;
 
