@@ -112,6 +112,17 @@ namespace Ellalin.Metrology.ErrorHandling
             }
         }
 
+        /// <summary>
+        /// A close from ErrorManager.SurpressShowDialog passes neither close_Click nor
+        /// Error_Cleared, so the handlers are removed here as well.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            ErrorManager.Events.Cleared -= new EventHandler<ErrorEventArgs>(Error_Cleared);
+            ErrorManager.Events.Set -= new EventHandler<ErrorEventArgs>(Events_Set);
+            base.OnFormClosed(e);
+        }
+
         private void close_Click(object sender, EventArgs e)
         {
             ErrorManager.Events.Cleared -= new EventHandler<ErrorEventArgs>(Error_Cleared);

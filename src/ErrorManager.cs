@@ -79,8 +79,8 @@ namespace Ellalin.Metrology.ErrorHandling
             {
                 surpressShowDialog = value;
                 // if the dialog is already being shown and this is true,
-                // then close the dialog
-                if (value && errorDialog != null) errorDialog.Close();
+                // then close the dialog on its own thread
+                if (value && errorDialog != null) errorDialog.BeginInvoke(new MethodInvoker(errorDialog.Close));
             }
         }
 
