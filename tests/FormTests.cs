@@ -98,6 +98,52 @@ namespace Tests
         }
 
         [Fact]
+        public void MoreShowsTheExceptionChainAndTheSourceUntilOk()
+        {
+            Error error = new Error(Severity.Error, ErrorCode.EmergencyStop);
+            error.Message = "Axis stopped";
+            error.Source = new Version(1, 2);
+            error.Exception = new InvalidOperationException("Axis did not home", new TimeoutException("Encoder timed out"));
+            error.Set();
+            this.host.Show();
+            this.list.Items[0].Selected = true;
+
+            // The dialog is modal: a timer reads it while it is open, then clicks its OK.
+            string[] seen = null;
+            bool leftOpen = false;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MoreInfoDialog");
+                    if (dialog == null)
+                    {
+                        return;
+                    }
+                    if (seen != null)
+                    {
+                        leftOpen = true;
+                        dialog.Close();
+                        return;
+                    }
+                    Func<string, string> text = name => dialog.Controls.Find(name, true)[0].Text;
+                    seen = new[] { dialog.Text, text("errorName"), text("stackTrace"), text("sourceType"), text("sourceString") };
+                    ((Button)dialog.Controls.Find("button1", true)[0]).PerformClick();
+                };
+                timer.Start();
+                ((Button)this.Find("moreButton")).PerformClick();
+            }
+
+            Assert.False(leftOpen, "OK left the dialog open");
+            Assert.Equal(new[] { "Emergency Stop", "Emergency Stop" }, seen.Take(2));
+            foreach (string part in new[] { "System.InvalidOperationException", "Axis did not home", "System.TimeoutException", "Encoder timed out" })
+            {
+                Assert.Contains(part, seen[2]);
+            }
+            Assert.Equal(new[] { "System.Version", "1.2" }, seen.Skip(3));
+        }
+
+        [Fact]
         public void AnErrorWithoutAMessageIsShownAndCleared()
         {
             Error error = new Error(Severity.Critical, ErrorCode.EmergencyStop, RecoveryOption.Stop);
