@@ -14,15 +14,15 @@ namespace Ellalin.Metrology.ErrorHandling
         internal void RaiseSet(Error error)
         {
             ErrorEventArgs errorEventArgs = new ErrorEventArgs(error, true, RecoveryOption.None);
-            if (Set != null) Set(this, errorEventArgs);
-            if (SetOrCleared != null) SetOrCleared(this, errorEventArgs);
+            Set?.Invoke(this, errorEventArgs);
+            SetOrCleared?.Invoke(this, errorEventArgs);
         }
 
         internal void RaiseCleared(Error error, RecoveryOption recoveryOption)
         {
             ErrorEventArgs errorEventArgs = new ErrorEventArgs(error, false, recoveryOption);
-            if (Cleared != null) Cleared(this, errorEventArgs);
-            if (SetOrCleared != null) SetOrCleared(this, errorEventArgs);
+            Cleared?.Invoke(this, errorEventArgs);
+            SetOrCleared?.Invoke(this, errorEventArgs);
         }
     }
 }
