@@ -43,6 +43,10 @@ namespace Ellalin.Metrology.ErrorHandling
         private static bool surpressShowDialog;
 
         private static ErrorDialog errorDialog;
+        /// <summary>
+        /// Held by RunErrorDialog while its dialog is open, so only one dialog runs at a time.
+        /// </summary>
+        private static readonly object dialogLock = new object();
         
         public static bool AutoShowDialog
         {
@@ -109,58 +113,73 @@ namespace Ellalin.Metrology.ErrorHandling
         /// </summary>
         public static ErrorEvents EventsForSeverityLevel(Severity severityLevel)
         {
-            if (eventsForSeverityLevel.ContainsKey(severityLevel)) return eventsForSeverityLevel[severityLevel];
+            lock (activeErrors)
+            {
+                if (eventsForSeverityLevel.ContainsKey(severityLevel)) return eventsForSeverityLevel[severityLevel];
             
-            ErrorEvents errorEvents = new ErrorEvents();
-            eventsForSeverityLevel.Add(severityLevel, errorEvents);
+                ErrorEvents errorEvents = new ErrorEvents();
+                eventsForSeverityLevel.Add(severityLevel, errorEvents);
 
-            return errorEvents;
+                return errorEvents;
+            }
         }
 
         public static ErrorEvents EventsForExceptionType(Type type)
         {
-            if (eventsForExceptionType.ContainsKey(type)) return eventsForExceptionType[type];
+            lock (activeErrors)
+            {
+                if (eventsForExceptionType.ContainsKey(type)) return eventsForExceptionType[type];
 
-            ErrorEvents errorEvents = new ErrorEvents();
-            eventsForExceptionType.Add(type, errorEvents);
+                ErrorEvents errorEvents = new ErrorEvents();
+                eventsForExceptionType.Add(type, errorEvents);
 
-            return errorEvents;
+                return errorEvents;
+            }
         }
 
         public static ErrorEvents EventsForSourceType(Type type)
         {
-            if (eventsForSourceType.ContainsKey(type)) return eventsForSourceType[type];
+            lock (activeErrors)
+            {
+                if (eventsForSourceType.ContainsKey(type)) return eventsForSourceType[type];
 
-            ErrorEvents errorEvents = new ErrorEvents();
-            eventsForSourceType.Add(type, errorEvents);
+                ErrorEvents errorEvents = new ErrorEvents();
+                eventsForSourceType.Add(type, errorEvents);
 
-            return errorEvents;
+                return errorEvents;
+            }
         }
 
         public static ErrorEvents EventsForErrorRange(ErrorCode minErrorCode, ErrorCode maxErrorCode)
         {
-            // A range of one code is served by the single-code events, so the error is not raised
-            // twice for it.
-            if (minErrorCode == maxErrorCode) return EventsForErrorCode(minErrorCode);            
+            lock (activeErrors)
+            {
+                // A range of one code is served by the single-code events, so the error is not raised
+                // twice for it.
+                if (minErrorCode == maxErrorCode) return EventsForErrorCode(minErrorCode);            
 
-            ErrorRange errorRange = new ErrorRange(minErrorCode, maxErrorCode);
+                ErrorRange errorRange = new ErrorRange(minErrorCode, maxErrorCode);
 
-            if (eventsForErrorRange.ContainsKey(errorRange)) return eventsForErrorRange[errorRange];
+                if (eventsForErrorRange.ContainsKey(errorRange)) return eventsForErrorRange[errorRange];
 
-            ErrorEvents errorEvents = new ErrorEvents();
-            eventsForErrorRange.Add(errorRange, errorEvents);
+                ErrorEvents errorEvents = new ErrorEvents();
+                eventsForErrorRange.Add(errorRange, errorEvents);
 
-            return errorEvents;
+                return errorEvents;
+            }
         }
 
         public static ErrorEvents EventsForErrorCode(ErrorCode code)
         {
-            if (eventsForErrorCode.ContainsKey(code)) return eventsForErrorCode[code];
+            lock (activeErrors)
+            {
+                if (eventsForErrorCode.ContainsKey(code)) return eventsForErrorCode[code];
 
-            ErrorEvents errorEvents = new ErrorEvents();
-            eventsForErrorCode.Add(code, errorEvents);
+                ErrorEvents errorEvents = new ErrorEvents();
+                eventsForErrorCode.Add(code, errorEvents);
 
-            return errorEvents;
+                return errorEvents;
+            }
         }
 
         public static List<Error> GetActiveErrors()
@@ -175,26 +194,30 @@ namespace Ellalin.Metrology.ErrorHandling
 
         /// <summary>
         /// Runs on its own background thread with its own message loop and blocks until the dialog
-        /// closes.
+        /// closes. A second call waits for a dialog still open or closing to close, then opens its
+        /// own, which closes by itself if no errors remain.
         /// </summary>
         public static void RunErrorDialog()
         {
-            if (SurpressShowDialog) return;
-            
-            if (errorDialog == null)
+            lock (dialogLock)
             {
-                errorDialog = new ErrorDialog();
-                errorDialog.AllowOperatorToClose = false;
-                errorDialog.CloseAutomatically = true;
-                errorDialog.ShowInfoSeverity = showInfoSeverity;
-                // Disposal and resetting the field let a later error open a new dialog.
-                errorDialog.FormClosed += delegate
-                {
-                    errorDialog.Dispose();
-                    errorDialog = null;
-                };
+                if (SurpressShowDialog) return;
 
-                Application.Run(errorDialog);
+                if (errorDialog == null)
+                {
+                    errorDialog = new ErrorDialog();
+                    errorDialog.AllowOperatorToClose = false;
+                    errorDialog.CloseAutomatically = true;
+                    errorDialog.ShowInfoSeverity = showInfoSeverity;
+                    // Disposal and resetting the field let a later error open a new dialog.
+                    errorDialog.FormClosed += delegate
+                    {
+                        errorDialog.Dispose();
+                        errorDialog = null;
+                    };
+
+                    Application.Run(errorDialog);
+                }
             }
         }
 
@@ -209,7 +232,7 @@ namespace Ellalin.Metrology.ErrorHandling
                 int count = GetActiveDisplayErrorCount();
                 // The dialog thread starts only when the displayed count goes from 0 to 1; later
                 // errors are reported by the open dialog.
-                if (count == 1 && autoShowDialog)
+                if (count == 1 && autoShowDialog && (showInfoSeverity || error.Severity != Severity.Info))
                 {
                     Thread t = new Thread(RunErrorDialog);
                     t.IsBackground = true;

@@ -239,6 +239,40 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoDialogThreadsStartedTogetherOpenOneDialog()
+        {
+            Error error = new Error(Severity.Warning, ErrorCode.EmergencyStop);
+            error.Set();
+            Thread[] threads = { new Thread(ErrorManager.RunErrorDialog), new Thread(ErrorManager.RunErrorDialog) };
+            foreach (Thread thread in threads)
+            {
+                thread.Start();
+            }
+            Pump(() => OpenDialog() != null);
+            Thread.Sleep(300);
+            Assert.Single(Application.OpenForms.OfType<ErrorDialog>());
+
+            error.Clear(RecoveryOption.Continue);
+            Pump(() => threads.All(thread => !thread.IsAlive));
+        }
+
+        [Fact]
+        public void AnErrorSetAgainAsTheDialogClosesOpensANewOne()
+        {
+            ErrorManager.AutoShowDialog = true;
+            Error error = new Error(Severity.Error, ErrorCode.EmergencyStop);
+            error.Set();
+            Pump(() => OpenDialog() != null);
+            ErrorDialog closing = OpenDialog();
+
+            error.Clear(RecoveryOption.Retry);
+            error.Set();
+            Pump(() => OpenDialog() != null && OpenDialog() != closing);
+            error.Clear(RecoveryOption.Continue);
+            Pump(() => OpenDialog() == null);
+        }
+
+        [Fact]
         public void AHostsDialogClosesWhenTheOperatorClicksClose()
         {
             using (ErrorDialog dialog = new ErrorDialog())

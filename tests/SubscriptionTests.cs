@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Ellalin.Metrology.ErrorHandling;
 using Xunit;
 
@@ -75,6 +76,25 @@ namespace Tests
             error.Clear(RecoveryOption.Continue);
 
             Assert.Empty(this.raised);
+        }
+
+        [Fact]
+        public void ANewFilterOnAnotherThreadDoesNotBreakARaise()
+        {
+            Thread subscriber = new Thread(() =>
+            {
+                for (int i = 2; i < 20000; i++)
+                {
+                    ErrorManager.EventsForErrorRange((ErrorCode)(-i), (ErrorCode)(-1));
+                }
+            });
+            Error error = new Error(Severity.Info, ErrorCode.EmergencyStop);
+            subscriber.Start();
+            while (subscriber.IsAlive)
+            {
+                error.Set();
+                error.Clear(RecoveryOption.Continue);
+            }
         }
 
         [Fact]
