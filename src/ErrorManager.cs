@@ -232,7 +232,7 @@ namespace Ellalin.Metrology.ErrorHandling
                 int count = GetActiveDisplayErrorCount();
                 // The dialog thread starts only when the displayed count goes from 0 to 1; later
                 // errors are reported by the open dialog.
-                if (count == 1 && autoShowDialog && (showInfoSeverity || error.Severity != Severity.Info))
+                if (count == 1 && autoShowDialog && IsDisplayed(error))
                 {
                     Thread t = new Thread(RunErrorDialog);
                     t.IsBackground = true;
@@ -310,12 +310,17 @@ namespace Ellalin.Metrology.ErrorHandling
             int i = 0;
             foreach(Error error in activeErrors)
             {
-                if (showInfoSeverity || error.Severity != Severity.Info)
+                if (IsDisplayed(error))
                 {
                     i = i + 1;
                 }
             }
             return i;
+        }
+
+        private static bool IsDisplayed(Error error)
+        {
+            return showInfoSeverity || error.Severity != Severity.Info;
         }
     }
 }
