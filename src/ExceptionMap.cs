@@ -35,26 +35,26 @@ namespace Ellalin.Metrology.ErrorHandling
                 string fullName = exceptionType.FullName;
                 if (map.ContainsKey(fullName))
                 {
-                    Error error = map[fullName];
+                    Error prototype = map[fullName];
                     // A new Error is built each time so the shared prototype never carries one
                     // exception's message, source or exception.
-                    Error errorDynamic = new Error(error.Severity, error.Code, error.Name);
-                    errorDynamic.Message = exception.Message;
-                    errorDynamic.Source = exception.Source;
-                    errorDynamic.Exception = exception;
-                    return errorDynamic;
+                    Error error = new Error(prototype.Severity, prototype.Code, prototype.Name);
+                    error.Message = exception.Message;
+                    error.Source = exception.Source;
+                    error.Exception = exception;
+                    return error;
                 }
                 // Inherited is false on ErrorAttribute, so only the current type is checked here;
                 // base types are reached by the loop.
-                object[] objArray = exceptionType.GetCustomAttributes(typeof (ErrorAttribute), false);
-                if (objArray.Length > 0)
+                object[] attributes = exceptionType.GetCustomAttributes(typeof (ErrorAttribute), false);
+                if (attributes.Length > 0)
                 {
-                    ErrorAttribute attribute = objArray[0] as ErrorAttribute;
-                    Error errorDynamic = new Error(attribute.Severity, attribute.Code, attribute.Name);
-                    errorDynamic.Message = exception.Message;
-                    errorDynamic.Source = exception.Source;
-                    errorDynamic.Exception = exception;
-                    return errorDynamic;
+                    ErrorAttribute attribute = attributes[0] as ErrorAttribute;
+                    Error error = new Error(attribute.Severity, attribute.Code, attribute.Name);
+                    error.Message = exception.Message;
+                    error.Source = exception.Source;
+                    error.Exception = exception;
+                    return error;
                 }
                 string name = exceptionType.Name;
                 try
@@ -62,11 +62,11 @@ namespace Ellalin.Metrology.ErrorHandling
                     // Enum.Parse also accepts numeric strings, but a type name cannot start with a
                     // digit, so only named members match.
                     ErrorCode code = (ErrorCode) Enum.Parse(typeof (ErrorCode), name);
-                    Error errorDynamic = new Error(Severity.Error, code);
-                    errorDynamic.Message = exception.Message;
-                    errorDynamic.Source = exception.Source;
-                    errorDynamic.Exception = exception;
-                    return errorDynamic;
+                    Error error = new Error(Severity.Error, code);
+                    error.Message = exception.Message;
+                    error.Source = exception.Source;
+                    error.Exception = exception;
+                    return error;
                 }
                 catch (ArgumentException)
                 {
@@ -79,10 +79,10 @@ namespace Ellalin.Metrology.ErrorHandling
             }
             // Nothing matched anywhere in the hierarchy, so the error is treated as fatal; Source
             // is left unset on this path.
-            Error errorDynamic1 = new Error(Severity.Fatal, ErrorCode.Exception);
-            errorDynamic1.Message = exception.Message;
-            errorDynamic1.Exception = exception;
-            return errorDynamic1;
+            Error fatalError = new Error(Severity.Fatal, ErrorCode.Exception);
+            fatalError.Message = exception.Message;
+            fatalError.Exception = exception;
+            return fatalError;
         }
 
         /// <summary>
