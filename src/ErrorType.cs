@@ -304,7 +304,7 @@ namespace Ellalin.Metrology.ErrorHandling
             // thread blocks until one event fires.
             if (System.Windows.Forms.Application.MessageLoop)
             {
-                while (System.Threading.WaitHandle.WaitAny(waitHandles, 100, false) == (int)System.Threading.WaitHandle.WaitTimeout)
+                while (System.Threading.WaitHandle.WaitAny(waitHandles, 100, false) == System.Threading.WaitHandle.WaitTimeout)
                 {
                     System.Windows.Forms.Application.DoEvents();
                 }
