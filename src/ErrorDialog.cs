@@ -113,8 +113,8 @@ namespace Ellalin.Metrology.ErrorHandling
         }
 
         /// <summary>
-        /// A close from ErrorManager.SurpressShowDialog passes neither close_Click nor
-        /// Error_Cleared, so the handlers are removed here as well.
+        /// Every close, from the Close button, Error_Cleared or ErrorManager.SurpressShowDialog,
+        /// passes here, so the handlers are removed here.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
@@ -125,8 +125,6 @@ namespace Ellalin.Metrology.ErrorHandling
 
         private void close_Click(object sender, EventArgs e)
         {
-            ErrorManager.Events.Cleared -= new EventHandler<ErrorEventArgs>(Error_Cleared);
-            ErrorManager.Events.Set -= new EventHandler<ErrorEventArgs>(Events_Set);
             Close();
         }
 
